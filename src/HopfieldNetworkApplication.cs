@@ -593,6 +593,62 @@ namespace Hopfield_Network_NS
 						g.FillRectangle(Brushes.Black, x1, y1, x2 - x1, y2 - y1);
 					}
 		}
+
+		
+		/// <summary>
+		/// Paint the weights of the selected neuron's synapses.
+		/// </summary>
+		private void picNetwork_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
+		{
+			Graphics g = e.Graphics;
+
+			// Draw the grid.
+			for (int i = 0; i <= network.iWidth; i++)
+				g.DrawLine(Pens.Black, 10 + (picNetwork.Width - 25) * i / network.iWidth, 10, 10 + (picNetwork.Width - 25) * i / network.iWidth, picNetwork.Height - 15);
+
+			for (int i = 0; i <= network.iHeight; i++)
+				g.DrawLine(Pens.Black, 10, 10 + (picNetwork.Height - 25) * i / network.iHeight, picNetwork.Width - 15, 10 + (picNetwork.Height - 25) * i / network.iHeight);
+
+			// After "Analyze", show every neuron in turn, one per second since the click.
+			int iNeuron = iSelectedNeuron;
+			if (iNeuron == -1)
+				iNeuron = (DateTime.Now.Hour * 3600 + DateTime.Now.Minute * 60 + DateTime.Now.Second - iLastClicked + 86400) % 86400 % network.aNeurons.Count;
+
+			if (iNeuron >= network.aNeurons.Count)
+				return;
+
+			Neuron n = (Neuron)network.aNeurons[iNeuron];
+			int[] aWeights = new int[network.aNeurons.Count];
+			foreach (Synapse s in n.aSynapses)
+				if (s.neurons[0] == n)
+					aWeights[network.aNeurons.IndexOf(s.neurons[1])] = s.weight;
+
+			using (SolidBrush b = new SolidBrush(Color.Black))
+				for (int i = 0; i < network.iWidth; i++)
+					for (int j = 0; j < network.iHeight; j++)
+					{
+						int iWeight = aWeights[j * network.iWidth + i];
+
+						// The shown neuron is black; positive weights are red and negative ones blue,
+						// deeper as the weight nears the number of templates.
+						if (j * network.iWidth + i == iNeuron)
+							b.Color = Color.Black;
+						else if (iWeight != 0)
+						{
+							int iShade = 255 - 255 * Math.Abs(iWeight) / Math.Max(network.iTemplates, Math.Abs(iWeight));
+							b.Color = (iWeight > 0) ? Color.FromArgb(255, iShade, iShade) : Color.FromArgb(iShade, iShade, 255);
+						}
+						else
+							continue;
+
+						int x1 = 10 + (picNetwork.Width - 25) * i / network.iWidth + 2;
+						int y1 = 10 + (picNetwork.Height - 25) * j / network.iHeight + 2;
+						int x2 = 10 + (picNetwork.Width - 25) * (i + 1) / network.iWidth - 1;
+						int y2 = 10 + (picNetwork.Height - 25) * (j + 1) / network.iHeight - 1;
+
+						g.FillRectangle(b, x1, y1, x2 - x1, y2 - y1);
+					}
+		}
 		#endregion
 
 
@@ -725,10 +781,10 @@ namespace Hopfield_Network_NS
 						if (networkTemp != null)
 						{
 							txtName.Text = strName;
-							txtTemplates.Text = iTemplates.ToString();
 							nudNetworkWidth.Value = iWidth;
 							nudNetworkHeight.Value = iHeight;
 							network = networkTemp;
+							txtTemplates.Text = iTemplates.ToString();
 						}
 
 						picNetwork.Refresh();
@@ -962,6 +1018,7 @@ namespace Hopfield_Network_NS
 		private void nudNetworkWidth_ValueChanged(object sender, System.EventArgs e)
 		{
 			network.CreateNetwork((int)nudNetworkWidth.Value, (int)nudNetworkHeight.Value);
+			txtTemplates.Text = network.iTemplates.ToString();
 
 			picInputPattern.Refresh();
 			picOutputPattern.Refresh();
@@ -971,6 +1028,7 @@ namespace Hopfield_Network_NS
 		private void nudNetworkHeight_ValueChanged(object sender, System.EventArgs e)
 		{
 			network.CreateNetwork((int)nudNetworkWidth.Value, (int)nudNetworkHeight.Value);
+			txtTemplates.Text = network.iTemplates.ToString();
 
 			picInputPattern.Refresh();
 			picOutputPattern.Refresh();
