@@ -716,10 +716,8 @@ namespace Hopfield_Network_NS
 				try
 				{
 					objXmlReader = new XmlTextReader(dlgOpen.FileName);
-					objXmlReader.XmlResolver = null;
 
 					XmlValidatingReader r = new XmlValidatingReader(objXmlReader);
-					r.XmlResolver = null;
 					r.ValidationType = System.Xml.ValidationType.Schema;
 					r.ValidationEventHandler +=new System.Xml.Schema.ValidationEventHandler(ValidationErrors);
 					XmlSchemaCollection myschema = new XmlSchemaCollection();  
@@ -859,10 +857,8 @@ namespace Hopfield_Network_NS
 				try
 				{
 					objXmlReader = new XmlTextReader(dlgOpen.FileName);
-					objXmlReader.XmlResolver = null;
 
 					XmlValidatingReader r = new XmlValidatingReader(objXmlReader);
-					r.XmlResolver = null;
 					r.ValidationType = System.Xml.ValidationType.Schema;
 					r.ValidationEventHandler +=new System.Xml.Schema.ValidationEventHandler(ValidationErrors);
 					XmlSchemaCollection myschema = new XmlSchemaCollection();  
