@@ -182,15 +182,34 @@ namespace Hopfield_Network_NS
 
 
 		[Fact]
-		public void RecallsStoredPatternFromFlippedCells()
+		public void StepAndFullRecallStoredPatternFromFlippedCells()
 		{
 			AddTwoTemplates();
 			DrawInput((i, j) => (i < 5) != (i + j * 10 == 2 || i + j * 10 == 37 || i + j * 10 == 75));
 			Click("btnClearOutputPattern");
+			Click("btnAnalyzePatternStep");
+
+			for (int k = 0; k < 100; k++)
+				Assert.Equal(k % 10 < 5, ((Neuron)Network.aNeurons[k]).x);
+
+			Click("btnClearOutputPattern");
+			Assert.False(((Neuron)Network.aNeurons[2]).x);
 			Click("btnAnalyzePatternComplete");
 
 			for (int k = 0; k < 100; k++)
 				Assert.Equal(k % 10 < 5, ((Neuron)Network.aNeurons[k]).x);
+		}
+
+
+		[Fact]
+		public void RandomizeSetsInputAndOutputAlike()
+		{
+			Click("btnRandomizePattern");
+
+			Assert.Contains(true, Network.bInputPattern);
+			Assert.Contains(false, Network.bInputPattern);
+			for (int k = 0; k < 100; k++)
+				Assert.Equal(Network.bInputPattern[k], ((Neuron)Network.aNeurons[k]).x);
 		}
 
 
