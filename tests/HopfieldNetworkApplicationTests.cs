@@ -84,6 +84,15 @@ namespace Hopfield_Network_NS
 
 
 		/// <summary>
+		/// The middle of cell (i, j) of a pattern or network box.
+		/// </summary>
+		private Point CellMiddle(Control pic, int i, int j)
+		{
+			return new Point(10 + (pic.Width - 25) * (2 * i + 1) / (2 * Network.iWidth), 10 + (pic.Height - 25) * (2 * j + 1) / (2 * Network.iHeight));
+		}
+
+
+		/// <summary>
 		/// Moves the mouse to the middle of cell (i, j) of a pattern or network box and clicks it.
 		/// </summary>
 		private void ClickCell(string strPictureBox, int i, int j)
@@ -91,7 +100,7 @@ namespace Hopfield_Network_NS
 			Control pic = Find(strPictureBox);
 			MethodInfo onMouseMove = typeof(Control).GetMethod("OnMouseMove", BindingFlags.NonPublic | BindingFlags.Instance);
 			MethodInfo onClick = typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance);
-			onMouseMove.Invoke(pic, new object[] { new MouseEventArgs(MouseButtons.None, 0, 10 + (pic.Width - 25) * (2 * i + 1) / (2 * Network.iWidth), 10 + (pic.Height - 25) * (2 * j + 1) / (2 * Network.iHeight), 0) });
+			onMouseMove.Invoke(pic, new object[] { new MouseEventArgs(MouseButtons.None, 0, CellMiddle(pic, i, j).X, CellMiddle(pic, i, j).Y, 0) });
 			onClick.Invoke(pic, new object[] { EventArgs.Empty });
 		}
 
@@ -131,7 +140,7 @@ namespace Hopfield_Network_NS
 				pic.DrawToBitmap(bmp, new Rectangle(0, 0, pic.Width, pic.Height));
 				for (int i = 0; i < Network.iWidth; i++)
 					for (int j = 0; j < Network.iHeight; j++)
-						aColors[i, j] = bmp.GetPixel(10 + (pic.Width - 25) * (2 * i + 1) / (2 * Network.iWidth), 10 + (pic.Height - 25) * (2 * j + 1) / (2 * Network.iHeight));
+						aColors[i, j] = bmp.GetPixel(CellMiddle(pic, i, j).X, CellMiddle(pic, i, j).Y);
 			}
 			return aColors;
 		}
