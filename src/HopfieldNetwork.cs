@@ -138,6 +138,7 @@ namespace Hopfield_Network_NS
 						}
 					}
 					// update the neuron accordingly
+					// A zero field leaves the state unchanged and is not counted as a change.
 					if (iLocalCount > 0)
 					{
 						if (!n.x)
@@ -149,11 +150,6 @@ namespace Hopfield_Network_NS
 						if (n.x)
 							iDataChangedCount++;
 						n.x = false;
-					}
-					else
-					{
-						// A zero field leaves the state unchanged and is not counted as a change.
-						n.x = n.x;
 					}
 				}
 				// The output is redrawn on every pick, including repeats, so the recall can be
