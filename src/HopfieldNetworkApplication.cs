@@ -663,7 +663,7 @@ namespace Hopfield_Network_NS
 			{
 				XmlTextWriter writer = new XmlTextWriter(dlgOpen.FileName, Encoding.UTF8);
 				writer.Formatting = Formatting.Indented;
-				writer.IndentChar = (char)32;
+				writer.IndentChar = ' ';
 
 				writer.WriteStartDocument();
 				writer.WriteStartElement("HopfieldNetwork");
@@ -812,7 +812,7 @@ namespace Hopfield_Network_NS
 			{
 				XmlTextWriter writer = new XmlTextWriter(dlgOpen.FileName, Encoding.UTF8);
 				writer.Formatting = Formatting.Indented;
-				writer.IndentChar = (char)32;
+				writer.IndentChar = ' ';
 
 				writer.WriteStartDocument();
 				writer.WriteStartElement("HopfieldNetworkPattern");
