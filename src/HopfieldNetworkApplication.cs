@@ -654,14 +654,14 @@ namespace Hopfield_Network_NS
 
 		private void btnSaveNetwork_Click(object sender, System.EventArgs e)
 		{
-			SaveFileDialog dlgOpen = new SaveFileDialog();
+			SaveFileDialog dlgSave = new SaveFileDialog();
 
-			dlgOpen.Filter = "Network Files (*.net)|*.net";
-			dlgOpen.OverwritePrompt = true;
+			dlgSave.Filter = "Network Files (*.net)|*.net";
+			dlgSave.OverwritePrompt = true;
 
-			if (dlgOpen.ShowDialog() == DialogResult.OK)
+			if (dlgSave.ShowDialog() == DialogResult.OK)
 			{
-				XmlTextWriter writer = new XmlTextWriter(dlgOpen.FileName, Encoding.UTF8);
+				XmlTextWriter writer = new XmlTextWriter(dlgSave.FileName, Encoding.UTF8);
 				writer.Formatting = Formatting.Indented;
 				writer.IndentChar = ' ';
 
@@ -803,14 +803,14 @@ namespace Hopfield_Network_NS
 
 		private void btnSavePattern_Click(object sender, System.EventArgs e)
 		{
-			SaveFileDialog dlgOpen = new SaveFileDialog();
+			SaveFileDialog dlgSave = new SaveFileDialog();
 
-			dlgOpen.Filter = "Pattern Files (*.pat)|*.pat";
-			dlgOpen.OverwritePrompt = true;
+			dlgSave.Filter = "Pattern Files (*.pat)|*.pat";
+			dlgSave.OverwritePrompt = true;
 
-			if (dlgOpen.ShowDialog() == DialogResult.OK)
+			if (dlgSave.ShowDialog() == DialogResult.OK)
 			{
-				XmlTextWriter writer = new XmlTextWriter(dlgOpen.FileName, Encoding.UTF8);
+				XmlTextWriter writer = new XmlTextWriter(dlgSave.FileName, Encoding.UTF8);
 				writer.Formatting = Formatting.Indented;
 				writer.IndentChar = ' ';
 
